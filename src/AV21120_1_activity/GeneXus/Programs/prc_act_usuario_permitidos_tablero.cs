@@ -1,0 +1,413 @@
+using System;
+using System.Threading;
+using System.Xml.Serialization;
+using GeneXus.Application;
+using GeneXus.Data;
+using GeneXus.Data.NTier;
+using GeneXus.Data.NTier.ADO;
+using GeneXus.Procedure;
+using GeneXus.Resources;
+using GeneXus.Utils;
+using GeneXus.Http;
+using GeneXus.Http.Client;
+namespace GeneXus.Programs {
+   public class prc_act_usuario_permitidos_tablero : GXProcedure
+   {
+      public prc_act_usuario_permitidos_tablero( )
+      {
+         context = new GxContext( );
+         DataStoreUtil.LoadDataStores( context);
+         dsAFPrivado = context.GetDataStore("AFPrivado");
+         dsDefault = context.GetDataStore("Default");
+         IsMain = true;
+         context.SetDefaultTheme("TemaAdminLTE");
+      }
+
+      public prc_act_usuario_permitidos_tablero( IGxContext context )
+      {
+         this.context = context;
+         IsMain = false;
+         dsAFPrivado = context.GetDataStore("AFPrivado");
+         dsDefault = context.GetDataStore("Default");
+      }
+
+      public void release( )
+      {
+      }
+
+      public void execute( long aP0_TABL_ID ,
+                           out GXBaseCollection<Sdtsdt_act_usuario> aP1_sdt_act_usuario )
+      {
+         this.AV12TABL_ID = aP0_TABL_ID;
+         this.AV13sdt_act_usuario = new GXBaseCollection<Sdtsdt_act_usuario>( context, "sdt_act_usuario", "Intranetu8") ;
+         initialize();
+         executePrivate();
+         aP1_sdt_act_usuario=this.AV13sdt_act_usuario;
+      }
+
+      public GXBaseCollection<Sdtsdt_act_usuario> executeUdp( long aP0_TABL_ID )
+      {
+         execute(aP0_TABL_ID, out aP1_sdt_act_usuario);
+         return AV13sdt_act_usuario ;
+      }
+
+      public void executeSubmit( long aP0_TABL_ID ,
+                                 out GXBaseCollection<Sdtsdt_act_usuario> aP1_sdt_act_usuario )
+      {
+         prc_act_usuario_permitidos_tablero objprc_act_usuario_permitidos_tablero;
+         objprc_act_usuario_permitidos_tablero = new prc_act_usuario_permitidos_tablero();
+         objprc_act_usuario_permitidos_tablero.AV12TABL_ID = aP0_TABL_ID;
+         objprc_act_usuario_permitidos_tablero.AV13sdt_act_usuario = new GXBaseCollection<Sdtsdt_act_usuario>( context, "sdt_act_usuario", "Intranetu8") ;
+         objprc_act_usuario_permitidos_tablero.context.SetSubmitInitialConfig(context);
+         objprc_act_usuario_permitidos_tablero.initialize();
+         ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objprc_act_usuario_permitidos_tablero);
+         aP1_sdt_act_usuario=this.AV13sdt_act_usuario;
+      }
+
+      private void executePrivateCatch( object stateInfo )
+      {
+         try
+         {
+            ((prc_act_usuario_permitidos_tablero)stateInfo).executePrivate();
+         }
+         catch ( Exception e )
+         {
+            GXUtil.SaveToEventLog("Design", e);
+            throw e;
+         }
+      }
+
+      void executePrivate( )
+      {
+         AV10TABL_USUARIO = AV11WEBSESSION.Get("SES_CODIGO_USUARIO");
+         GXt_objcol_svchar1 = AV8OrgCUseCod;
+         new prc_act_lista_mis_colaboradores(context ).execute(  AV10TABL_USUARIO, out  GXt_objcol_svchar1) ;
+         AV8OrgCUseCod = GXt_objcol_svchar1;
+         AV8OrgCUseCod.Add(AV10TABL_USUARIO, 0);
+         pr_default.dynParam(0, new Object[]{ new Object[]{
+                                              A81TABL_PERM_USUARIO ,
+                                              AV8OrgCUseCod ,
+                                              AV12TABL_ID ,
+                                              A71TABL_ID } ,
+                                              new int[]{
+                                              7, 4, 4
+                                              }
+         });
+         /* Using cursor P00412 */
+         pr_default.execute(0, new Object[] {AV12TABL_ID});
+         while ( (pr_default.getStatus(0) != 101) )
+         {
+            A81TABL_PERM_USUARIO = P00412_A81TABL_PERM_USUARIO[0];
+            A71TABL_ID = P00412_A71TABL_ID[0];
+            A563TABL_PERM_EMAIL = P00412_A563TABL_PERM_EMAIL[0];
+            n563TABL_PERM_EMAIL = P00412_n563TABL_PERM_EMAIL[0];
+            A567TABL_PERM_NOMCOM = P00412_A567TABL_PERM_NOMCOM[0];
+            A563TABL_PERM_EMAIL = P00412_A563TABL_PERM_EMAIL[0];
+            n563TABL_PERM_EMAIL = P00412_n563TABL_PERM_EMAIL[0];
+            AV14sdt_act_usuario_item = new Sdtsdt_act_usuario(context);
+            AV14sdt_act_usuario_item.gxTpr_Usuario = A81TABL_PERM_USUARIO;
+            AV14sdt_act_usuario_item.gxTpr_Usuario_email = A563TABL_PERM_EMAIL;
+            AV14sdt_act_usuario_item.gxTpr_Usuario_nombre = A567TABL_PERM_NOMCOM;
+            AV13sdt_act_usuario.Add(AV14sdt_act_usuario_item, 0);
+            pr_default.readNext(0);
+         }
+         pr_default.close(0);
+         pr_default.dynParam(1, new Object[]{ new Object[]{
+                                              A72TABL_USUARIO ,
+                                              AV8OrgCUseCod ,
+                                              AV12TABL_ID ,
+                                              A71TABL_ID } ,
+                                              new int[]{
+                                              7, 10, 4, 4
+                                              }
+         });
+         /* Using cursor P00413 */
+         pr_default.execute(1, new Object[] {AV12TABL_ID});
+         while ( (pr_default.getStatus(1) != 101) )
+         {
+            A72TABL_USUARIO = P00413_A72TABL_USUARIO[0];
+            n72TABL_USUARIO = P00413_n72TABL_USUARIO[0];
+            A71TABL_ID = P00413_A71TABL_ID[0];
+            A573TABL_USUARIO_EMAIL = P00413_A573TABL_USUARIO_EMAIL[0];
+            n573TABL_USUARIO_EMAIL = P00413_n573TABL_USUARIO_EMAIL[0];
+            A574TABL_USUARIO_NOMBRE = P00413_A574TABL_USUARIO_NOMBRE[0];
+            n574TABL_USUARIO_NOMBRE = P00413_n574TABL_USUARIO_NOMBRE[0];
+            A573TABL_USUARIO_EMAIL = P00413_A573TABL_USUARIO_EMAIL[0];
+            n573TABL_USUARIO_EMAIL = P00413_n573TABL_USUARIO_EMAIL[0];
+            A574TABL_USUARIO_NOMBRE = P00413_A574TABL_USUARIO_NOMBRE[0];
+            n574TABL_USUARIO_NOMBRE = P00413_n574TABL_USUARIO_NOMBRE[0];
+            AV14sdt_act_usuario_item = new Sdtsdt_act_usuario(context);
+            AV14sdt_act_usuario_item.gxTpr_Usuario = A72TABL_USUARIO;
+            AV14sdt_act_usuario_item.gxTpr_Usuario_email = A573TABL_USUARIO_EMAIL;
+            AV14sdt_act_usuario_item.gxTpr_Usuario_nombre = A574TABL_USUARIO_NOMBRE;
+            AV13sdt_act_usuario.Add(AV14sdt_act_usuario_item, 0);
+            if (true) break;
+            /* Exiting from a For First loop. */
+         }
+         pr_default.close(1);
+         cleanup();
+      }
+
+      public override void cleanup( )
+      {
+         CloseOpenCursors();
+         if ( IsMain )
+         {
+            context.CloseConnections();
+         }
+         exitApplication();
+      }
+
+      protected void CloseOpenCursors( )
+      {
+      }
+
+      public override void initialize( )
+      {
+         AV10TABL_USUARIO = "";
+         AV11WEBSESSION = context.GetSession();
+         AV8OrgCUseCod = new GxSimpleCollection<string>();
+         GXt_objcol_svchar1 = new GxSimpleCollection<string>();
+         scmdbuf = "";
+         A81TABL_PERM_USUARIO = "";
+         P00412_A81TABL_PERM_USUARIO = new string[] {""} ;
+         P00412_A71TABL_ID = new long[1] ;
+         P00412_A563TABL_PERM_EMAIL = new string[] {""} ;
+         P00412_n563TABL_PERM_EMAIL = new bool[] {false} ;
+         P00412_A567TABL_PERM_NOMCOM = new string[] {""} ;
+         A563TABL_PERM_EMAIL = "";
+         A567TABL_PERM_NOMCOM = "";
+         AV14sdt_act_usuario_item = new Sdtsdt_act_usuario(context);
+         A72TABL_USUARIO = "";
+         P00413_A72TABL_USUARIO = new string[] {""} ;
+         P00413_n72TABL_USUARIO = new bool[] {false} ;
+         P00413_A71TABL_ID = new long[1] ;
+         P00413_A573TABL_USUARIO_EMAIL = new string[] {""} ;
+         P00413_n573TABL_USUARIO_EMAIL = new bool[] {false} ;
+         P00413_A574TABL_USUARIO_NOMBRE = new string[] {""} ;
+         P00413_n574TABL_USUARIO_NOMBRE = new bool[] {false} ;
+         A573TABL_USUARIO_EMAIL = "";
+         A574TABL_USUARIO_NOMBRE = "";
+         pr_default = new DataStoreProvider(context, new prc_act_usuario_permitidos_tablero__default(),
+            new Object[][] {
+                new Object[] {
+               P00412_A81TABL_PERM_USUARIO, P00412_A71TABL_ID, P00412_A563TABL_PERM_EMAIL, P00412_n563TABL_PERM_EMAIL, P00412_A567TABL_PERM_NOMCOM
+               }
+               , new Object[] {
+               P00413_A72TABL_USUARIO, P00413_n72TABL_USUARIO, P00413_A71TABL_ID, P00413_A573TABL_USUARIO_EMAIL, P00413_n573TABL_USUARIO_EMAIL, P00413_A574TABL_USUARIO_NOMBRE, P00413_n574TABL_USUARIO_NOMBRE
+               }
+            }
+         );
+         /* GeneXus formulas. */
+         context.Gx_err = 0;
+      }
+
+      private long AV12TABL_ID ;
+      private long A71TABL_ID ;
+      private string AV10TABL_USUARIO ;
+      private string scmdbuf ;
+      private string A563TABL_PERM_EMAIL ;
+      private string A573TABL_USUARIO_EMAIL ;
+      private string A574TABL_USUARIO_NOMBRE ;
+      private bool n563TABL_PERM_EMAIL ;
+      private bool n72TABL_USUARIO ;
+      private bool n573TABL_USUARIO_EMAIL ;
+      private bool n574TABL_USUARIO_NOMBRE ;
+      private string A81TABL_PERM_USUARIO ;
+      private string A567TABL_PERM_NOMCOM ;
+      private string A72TABL_USUARIO ;
+      private GeneXus.Data.IGxDataStore dsAFPrivado ;
+      private GeneXus.Data.IGxDataStore dsDefault ;
+      private GeneXus.Http.IGxSession AV11WEBSESSION ;
+      private IDataStoreProvider pr_default ;
+      private string[] P00412_A81TABL_PERM_USUARIO ;
+      private long[] P00412_A71TABL_ID ;
+      private string[] P00412_A563TABL_PERM_EMAIL ;
+      private bool[] P00412_n563TABL_PERM_EMAIL ;
+      private string[] P00412_A567TABL_PERM_NOMCOM ;
+      private string[] P00413_A72TABL_USUARIO ;
+      private bool[] P00413_n72TABL_USUARIO ;
+      private long[] P00413_A71TABL_ID ;
+      private string[] P00413_A573TABL_USUARIO_EMAIL ;
+      private bool[] P00413_n573TABL_USUARIO_EMAIL ;
+      private string[] P00413_A574TABL_USUARIO_NOMBRE ;
+      private bool[] P00413_n574TABL_USUARIO_NOMBRE ;
+      private GXBaseCollection<Sdtsdt_act_usuario> aP1_sdt_act_usuario ;
+      private GxSimpleCollection<string> AV8OrgCUseCod ;
+      private GxSimpleCollection<string> GXt_objcol_svchar1 ;
+      private GXBaseCollection<Sdtsdt_act_usuario> AV13sdt_act_usuario ;
+      private Sdtsdt_act_usuario AV14sdt_act_usuario_item ;
+   }
+
+   public class prc_completardatos_actividades : GXProcedure
+   {
+      public prc_completardatos_actividades( )
+      {
+         context = new GxContext( );
+         DataStoreUtil.LoadDataStores( context);
+         dsAFPrivado = context.GetDataStore("AFPrivado");
+         dsDefault = context.GetDataStore("Default");
+         IsMain = true;
+         context.SetDefaultTheme("TemaAdminLTE");
+      }
+
+      public prc_completardatos_actividades( IGxContext context )
+      {
+         this.context = context;
+         IsMain = false;
+         dsAFPrivado = context.GetDataStore("AFPrivado");
+         dsDefault = context.GetDataStore("Default");
+      }
+
+      public void release( )
+      {
+      }
+
+      public void execute( )
+      {
+         initialize();
+         executePrivate();
+      }
+
+      public void executeSubmit( )
+      {
+         prc_completardatos_actividades objprc_completardatos_actividades;
+         objprc_completardatos_actividades = new prc_completardatos_actividades();
+         objprc_completardatos_actividades.context.SetSubmitInitialConfig(context);
+         objprc_completardatos_actividades.initialize();
+         ThreadPool.QueueUserWorkItem( PropagateCulture(new WaitCallback( executePrivateCatch )),objprc_completardatos_actividades);
+      }
+
+      private void executePrivateCatch( object stateInfo )
+      {
+         try
+         {
+            ((prc_completardatos_actividades)stateInfo).executePrivate();
+         }
+         catch ( Exception e )
+         {
+            GXUtil.SaveToEventLog("Design", e);
+            throw e;
+         }
+      }
+
+      void executePrivate( )
+      {
+         /* Using cursor P004I2 */
+         pr_default.execute(0);
+         pr_default.close(0);
+         context.CommitDataStores("prc_completardatos_actividades",pr_default);
+         cleanup();
+      }
+
+      public override void cleanup( )
+      {
+         CloseOpenCursors();
+         if ( IsMain )
+         {
+            context.CloseConnections();
+         }
+         exitApplication();
+      }
+
+      protected void CloseOpenCursors( )
+      {
+      }
+
+      public override void initialize( )
+      {
+         pr_afprivado = new DataStoreProvider(context, new prc_completardatos_actividades__afprivado(),
+            new Object[][] {
+            }
+         );
+         pr_default = new DataStoreProvider(context, new prc_completardatos_actividades__default(),
+            new Object[][] {
+                new Object[] {
+               }
+            }
+         );
+         /* GeneXus formulas. */
+         context.Gx_err = 0;
+      }
+
+      private GeneXus.Data.IGxDataStore dsAFPrivado ;
+      private GeneXus.Data.IGxDataStore dsDefault ;
+      private IDataStoreProvider pr_default ;
+      private IDataStoreProvider pr_afprivado ;
+   }
+
+   public class prc_completardatos_actividades__afprivado : DataStoreHelperBase, IDataStoreHelper
+   {
+      public ICursor[] getCursors( )
+      {
+         cursorDefinitions();
+         return new Cursor[] {
+       };
+      }
+
+      private static CursorDef[] def;
+      private void cursorDefinitions( )
+      {
+         if ( def == null )
+         {
+            def = new CursorDef[] {
+             };
+         }
+      }
+
+      public void getResults( int cursor ,
+                              IFieldGetter rslt ,
+                              Object[] buf )
+      {
+      }
+
+      public void setParameters( int cursor ,
+                                 IFieldSetter stmt ,
+                                 Object[] parms )
+      {
+      }
+
+      public string getDataStoreName( )
+      {
+         return "AFPRIVADO";
+      }
+   }
+
+   public class prc_completardatos_actividades__default : DataStoreHelperBase, IDataStoreHelper
+   {
+      public ICursor[] getCursors( )
+      {
+         cursorDefinitions();
+         return new Cursor[] {
+          new ForEachCursor(def[0])
+       };
+      }
+
+      private static CursorDef[] def;
+      private void cursorDefinitions( )
+      {
+         if ( def == null )
+         {
+            Object[] prmP004I2;
+            prmP004I2 = new Object[] {
+            };
+            def = new CursorDef[] {
+                new CursorDef("P004I2", "usp_calculo_tiempo_actividad", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, prmP004I2, 0 )
+             };
+         }
+      }
+
+      public void getResults( int cursor ,
+                              IFieldGetter rslt ,
+                              Object[] buf )
+      {
+      }
+
+      public void setParameters( int cursor ,
+                                 IFieldSetter stmt ,
+                                 Object[] parms )
+      {
+      }
+   }
+
+}
