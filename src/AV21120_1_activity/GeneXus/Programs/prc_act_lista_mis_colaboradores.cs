@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Threading;
 using System.Xml.Serialization;
 using GeneXus.Application;
@@ -133,6 +134,59 @@ namespace GeneXus.Programs {
       private GxSimpleCollection<string> aP1_OrgCUseCod ;
       private IGxSession AV13WebSession ;
       private GxSimpleCollection<string> AV9OrgCUseCod ;
+   }
+
+   public class prc_act_lista_mis_colaboradores__default : DataStoreHelperBase, IDataStoreHelper
+   {
+      public ICursor[] getCursors( )
+      {
+         cursorDefinitions();
+         return new Cursor[] {
+          new ForEachCursor(def[0])
+       };
+      }
+
+      private static CursorDef[] def;
+      private void cursorDefinitions( )
+      {
+         if ( def == null )
+         {
+            Object[] prmP003I2;
+            prmP003I2 = new Object[] {
+            new Object[] {"@OrgJUseCod",SqlDbType.VarChar,40,0} ,
+            new Object[] {"@Json",SqlDbType.VarChar,2097152,0}
+            };
+            def = new CursorDef[] {
+                new CursorDef("P003I2", "usp_lista_colaboradores", GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, prmP003I2, 0 )
+             };
+         }
+      }
+
+      public void getResults( int cursor ,
+                              IFieldGetter rslt ,
+                              Object[] buf )
+      {
+         switch ( cursor )
+         {
+               case 0 :
+                  ((string[]) buf[0])[0] = rslt.getVarchar(1);
+                  ((string[]) buf[1])[0] = rslt.getVarchar(2);
+                  return;
+         }
+      }
+
+      public void setParameters( int cursor ,
+                                 IFieldSetter stmt ,
+                                 Object[] parms )
+      {
+         switch ( cursor )
+         {
+               case 0 :
+                  stmt.SetParameter(1, (string)parms[0]);
+                  stmt.SetParameter(2, (string)parms[1]);
+                  return;
+         }
+      }
    }
 
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Threading;
 using System.Xml.Serialization;
 using GeneXus.Application;
@@ -407,6 +408,143 @@ namespace GeneXus.Programs {
                                  IFieldSetter stmt ,
                                  Object[] parms )
       {
+      }
+   }
+
+   public class prc_act_usuario_permitidos_tablero__default : DataStoreHelperBase, IDataStoreHelper
+   {
+      protected Object[] conditional_P00412( IGxContext context ,
+                                             string A81TABL_PERM_USUARIO ,
+                                             GxSimpleCollection<string> AV8OrgCUseCod ,
+                                             long AV12TABL_ID ,
+                                             long A71TABL_ID )
+      {
+         System.Text.StringBuilder sWhereString = new System.Text.StringBuilder();
+         string scmdbuf;
+         short[] GXv_int1 = new short[1];
+         Object[] GXv_Object2 = new Object[2];
+         scmdbuf = "SELECT [TABL_PERM_USUARIO], [TABL_ID], [TABL_PERM_EMAIL], [TABL_PERM_NOMCOM] FROM [TABLEROPERMISO]";
+         AddWhere(sWhereString, "("+new GxDbmsUtils( new GxSqlServer()).ValueList(AV8OrgCUseCod, "[TABL_PERM_USUARIO] IN (", ")")+")");
+         AddWhere(sWhereString, "([TABL_ID] = @AV12TABL_ID)");
+         scmdbuf += sWhereString;
+         scmdbuf += " ORDER BY [TABL_ID], [TABL_PERM_USUARIO]";
+         GXv_Object2[0] = scmdbuf;
+         GXv_Object2[1] = GXv_int1;
+         return GXv_Object2 ;
+      }
+
+      protected Object[] conditional_P00413( IGxContext context ,
+                                             string A72TABL_USUARIO ,
+                                             GxSimpleCollection<string> AV8OrgCUseCod ,
+                                             long AV12TABL_ID ,
+                                             long A71TABL_ID )
+      {
+         System.Text.StringBuilder sWhereString = new System.Text.StringBuilder();
+         string scmdbuf;
+         short[] GXv_int3 = new short[1];
+         Object[] GXv_Object4 = new Object[2];
+         scmdbuf = "SELECT [TABL_USUARIO], [TABL_ID], [TABL_USUARIO_EMAIL], [TABL_USUARIO_NOMBRE] FROM [TABLERO]";
+         AddWhere(sWhereString, "("+new GxDbmsUtils( new GxSqlServer()).ValueList(AV8OrgCUseCod, "[TABL_USUARIO] IN (", ")")+")");
+         AddWhere(sWhereString, "([TABL_ID] = @AV12TABL_ID)");
+         scmdbuf += sWhereString;
+         scmdbuf += " ORDER BY [TABL_ID]";
+         GXv_Object4[0] = scmdbuf;
+         GXv_Object4[1] = GXv_int3;
+         return GXv_Object4 ;
+      }
+
+      public override Object [] getDynamicStatement( int cursor ,
+                                                     IGxContext context ,
+                                                     Object [] dynConstraints )
+      {
+         switch ( cursor )
+         {
+               case 0 :
+                     return conditional_P00412(context, (string)dynConstraints[0] , (GxSimpleCollection<string>)dynConstraints[1] , (long)dynConstraints[2] , (long)dynConstraints[3] );
+               case 1 :
+                     return conditional_P00413(context, (string)dynConstraints[0] , (GxSimpleCollection<string>)dynConstraints[1] , (long)dynConstraints[2] , (long)dynConstraints[3] );
+         }
+         return base.getDynamicStatement(cursor, context, dynConstraints);
+      }
+
+      public ICursor[] getCursors( )
+      {
+         cursorDefinitions();
+         return new Cursor[] {
+          new ForEachCursor(def[0])
+         ,new ForEachCursor(def[1])
+       };
+      }
+
+      private static CursorDef[] def;
+      private void cursorDefinitions( )
+      {
+         if ( def == null )
+         {
+            Object[] prmP00412;
+            prmP00412 = new Object[] {
+            new Object[] {"@AV12TABL_ID",SqlDbType.Decimal,10,0}
+            };
+            Object[] prmP00413;
+            prmP00413 = new Object[] {
+            new Object[] {"@AV12TABL_ID",SqlDbType.Decimal,10,0}
+            };
+            def = new CursorDef[] {
+                new CursorDef("P00412", "scmdbuf", false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00412, 100, GxCacheFrequency.OFF ,false,false )
+               ,new CursorDef("P00413", "scmdbuf", false, GxErrorMask.GX_NOMASK | GxErrorMask.GX_MASKLOOPLOCK, false, this,prmP00413, 1, GxCacheFrequency.OFF ,false,true )
+             };
+         }
+      }
+
+      public void getResults( int cursor ,
+                              IFieldGetter rslt ,
+                              Object[] buf )
+      {
+         switch ( cursor )
+         {
+               case 0 :
+                  ((string[]) buf[0])[0] = rslt.getVarchar(1);
+                  ((long[]) buf[1])[0] = rslt.getLong(2);
+                  ((string[]) buf[2])[0] = rslt.getVarchar(3);
+                  ((bool[]) buf[3])[0] = rslt.wasNull(3);
+                  ((string[]) buf[4])[0] = rslt.getVarchar(4);
+                  return;
+               case 1 :
+                  ((string[]) buf[0])[0] = rslt.getVarchar(1);
+                  ((bool[]) buf[1])[0] = rslt.wasNull(1);
+                  ((long[]) buf[2])[0] = rslt.getLong(2);
+                  ((string[]) buf[3])[0] = rslt.getVarchar(3);
+                  ((bool[]) buf[4])[0] = rslt.wasNull(3);
+                  ((string[]) buf[5])[0] = rslt.getVarchar(4);
+                  ((bool[]) buf[6])[0] = rslt.wasNull(4);
+                  return;
+         }
+      }
+
+      public void setParameters( int cursor ,
+                                 IFieldSetter stmt ,
+                                 Object[] parms )
+      {
+         short sIdx;
+         switch ( cursor )
+         {
+               case 0 :
+                  sIdx = 0;
+                  if ( (short)parms[0] == 0 )
+                  {
+                     sIdx = (short)(sIdx+1);
+                     stmt.SetParameter(sIdx, (long)parms[1]);
+                  }
+                  return;
+               case 1 :
+                  sIdx = 0;
+                  if ( (short)parms[0] == 0 )
+                  {
+                     sIdx = (short)(sIdx+1);
+                     stmt.SetParameter(sIdx, (long)parms[1]);
+                  }
+                  return;
+         }
       }
    }
 
