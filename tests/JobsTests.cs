@@ -53,6 +53,15 @@ namespace Intranetu8.Tests
 			Assert.EndsWith("</script>", js);
 		}
 
+		[Fact]
+		public void Job3_DateFormatScriptComesFromTheMainProcedure()
+		{
+			new prc_get_formt_fecha(context).execute("FECHA_DESDE", out string script);
+			Assert.StartsWith("<script>  var input = document.getElementById('FECHA_DESDE');$(input).datepicker(", script);
+			Assert.Contains("format: 'dd/mm/yyyy'", script);
+			Assert.EndsWith("</script>", script);
+		}
+
 		[Theory]
 		[InlineData("S")]
 		[InlineData("M")]
