@@ -92,10 +92,18 @@ namespace GeneXus.Utils {
    /* Items count from 1 to Count. */
    public class GxSimpleCollection<T>
    {
+      /* Index 0 appends; another inserts the item at that position. */
       public void Add( T item ,
                        int index )
       {
-         items.Add(item);
+         if ( index == 0 )
+         {
+            items.Add(item);
+         }
+         else
+         {
+            items.Insert(index - 1, item);
+         }
       }
 
       public T Item( int index )
