@@ -1,13 +1,13 @@
 #!/usr/bin/env bash
 # Stands in for Intranetu8's SQL Server: MariaDB from Debian's packages, installed when missing, started as
-# root with sql_mode MSSQL and its data in .mariadb/ of this checkout, listening on localhost only, port 3307
-# (INTRANETU8_DB_PORT). It creates the database intranetu8 and its user, and loads src/schema.sql.
+# root with sql_mode MSSQL and its data in a folder of its own, /var/lib/intranetu8-mariadb (one server for the
+# machine, whichever checkout starts it), listening on localhost only, port 3307 (INTRANETU8_DB_PORT). It creates the database intranetu8 and its user, and loads src/schema.sql.
 # Running it again is harmless: a server already answering is kept, and the schema keeps the data.
 # The procedures reach it through GX_CONNECTION_DEFAULT, e.g.
 #   Server=localhost;Port=3307;Database=intranetu8;User ID=intranetu8;Password=intranetu8
 set -euo pipefail
 cd "$(dirname "$0")/.."
-dir="$PWD/.mariadb"
+dir=/var/lib/intranetu8-mariadb
 port="${INTRANETU8_DB_PORT:-3307}"
 sock="$dir/mysqld.sock"
 
@@ -28,6 +28,7 @@ if ! mariadb-admin --socket="$sock" ping >/dev/null 2>&1; then
     mariadb-admin --socket="$sock" ping >/dev/null 2>&1 && break
     sleep 0.5
   done
+  mariadb-admin --socket="$sock" ping >/dev/null 2>&1 || { echo "MariaDB did not start: see $dir/error.log" >&2; exit 1; }
 fi
 
 mariadb --socket="$sock" -u root <<'SQL'
