@@ -25,11 +25,11 @@ namespace GeneXus.Data {
    /* One connection with its transaction, opened at the first statement; work stays once Commit commits it. */
    public class GxDataStore : IGxDataStore
    {
-      public GxDataStore( string id ,
-                          string connectionString )
+      public GxDataStore( string id )
       {
          Id = id;
-         this.connectionString = connectionString;
+         setting = "GX_CONNECTION_" + id.ToUpperInvariant();
+         connectionString = Environment.GetEnvironmentVariable(setting);
       }
 
       public string Id { get; }
@@ -40,7 +40,7 @@ namespace GeneXus.Data {
          {
             if ( connectionString == null )
             {
-               throw new InvalidOperationException("Data store " + Id + ": GX_CONNECTION_" + Id.ToUpperInvariant() + " is not set");
+               throw new InvalidOperationException("Data store " + Id + ": " + setting + " is not set");
             }
             connection = new MySqlConnection(connectionString);
             connection.Open();
@@ -67,6 +67,7 @@ namespace GeneXus.Data {
          connection = null;
       }
 
+      private readonly string setting ;
       private readonly string connectionString ;
       private MySqlConnection connection ;
       private MySqlTransaction transaction ;
@@ -106,7 +107,7 @@ namespace GeneXus.Data.NTier {
       {
          foreach ( string id in new string[] {"Default", "AFPrivado"} )
          {
-            ((GxContext)context).AddDataStore(new GxDataStore(id, Environment.GetEnvironmentVariable("GX_CONNECTION_" + id.ToUpperInvariant())));
+            ((GxContext)context).AddDataStore(new GxDataStore(id));
          }
       }
    }
