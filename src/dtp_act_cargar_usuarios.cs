@@ -75,12 +75,10 @@ namespace GeneXus.Programs {
       void executePrivate( )
       {
          AV12GXV2 = 1;
-         GXt_objcol_Sdtsdt_act_usuario1 = AV11GXV1;
-         new prc_act_usuario_permitidos_tablero(context ).execute(  AV6TABL_ID, out  GXt_objcol_Sdtsdt_act_usuario1) ;
-         AV11GXV1 = GXt_objcol_Sdtsdt_act_usuario1;
+         new prc_act_usuario_permitidos_tablero(context ).execute(  AV6TABL_ID, out  AV11GXV1) ;
          while ( AV12GXV2 <= AV11GXV1.Count )
          {
-            AV5sdt_act_usuario = ((Sdtsdt_act_usuario)AV11GXV1.Item(AV12GXV2));
+            AV5sdt_act_usuario = AV11GXV1.Item(AV12GXV2);
             Gxm1sdt_act_usuario = new Sdtsdt_act_usuario(context);
             Gxm2rootcol.Add(Gxm1sdt_act_usuario, 0);
             Gxm1sdt_act_usuario.gxTpr_Usuario = AV5sdt_act_usuario.gxTpr_Usuario;
@@ -88,7 +86,7 @@ namespace GeneXus.Programs {
             Gxm1sdt_act_usuario.gxTpr_Usuario_email = AV5sdt_act_usuario.gxTpr_Usuario_email;
             Gxm1sdt_act_usuario.gxTpr_Usuario_html = AV5sdt_act_usuario.gxTpr_Usuario_html;
             Gxm1sdt_act_usuario.gxTpr_Usuario_nuevo = AV5sdt_act_usuario.gxTpr_Usuario_nuevo;
-            AV12GXV2 = (int)(AV12GXV2+1);
+            AV12GXV2 = AV12GXV2+1;
          }
          cleanup();
       }
@@ -110,7 +108,6 @@ namespace GeneXus.Programs {
       public override void initialize( )
       {
          AV11GXV1 = new GXBaseCollection<Sdtsdt_act_usuario>( context, "sdt_act_usuario", "Intranetu8");
-         GXt_objcol_Sdtsdt_act_usuario1 = new GXBaseCollection<Sdtsdt_act_usuario>( context, "sdt_act_usuario", "Intranetu8");
          AV5sdt_act_usuario = new Sdtsdt_act_usuario(context);
          Gxm1sdt_act_usuario = new Sdtsdt_act_usuario(context);
          /* GeneXus formulas. */
@@ -122,7 +119,6 @@ namespace GeneXus.Programs {
       private GXBaseCollection<Sdtsdt_act_usuario> aP1_Gxm2rootcol ;
       private GXBaseCollection<Sdtsdt_act_usuario> Gxm2rootcol ;
       private GXBaseCollection<Sdtsdt_act_usuario> AV11GXV1 ;
-      private GXBaseCollection<Sdtsdt_act_usuario> GXt_objcol_Sdtsdt_act_usuario1 ;
       private Sdtsdt_act_usuario AV5sdt_act_usuario ;
       private Sdtsdt_act_usuario Gxm1sdt_act_usuario ;
    }

@@ -182,8 +182,8 @@ namespace GeneXus.Programs {
          switch ( cursor )
          {
                case 0 :
-                  stmt.SetParameter(1, (string)parms[0]);
-                  stmt.SetParameter(2, (string)parms[1]);
+                  stmt.SetParameter(1, parms[0]);
+                  stmt.SetParameter(2, parms[1]);
                   return;
          }
       }

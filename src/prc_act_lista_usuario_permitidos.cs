@@ -71,9 +71,7 @@ namespace GeneXus.Programs
 		private void executePrivate( )
 		{
 			AV10TABL_USUARIO = AV11WEBSESSION.Get("SES_CODIGO_USUARIO");
-			GXt_objcol_svchar1 = AV8OrgCUseCod;
-			new prc_act_lista_mis_colaboradores(context ).execute( AV10TABL_USUARIO, out GXt_objcol_svchar1) ;
-			AV8OrgCUseCod = GXt_objcol_svchar1;
+			new prc_act_lista_mis_colaboradores(context ).execute( AV10TABL_USUARIO, out AV8OrgCUseCod) ;
 			AV8OrgCUseCod.Add(AV10TABL_USUARIO, 0);
 			cleanup();
 		}
@@ -96,7 +94,6 @@ namespace GeneXus.Programs
 		{
 			AV10TABL_USUARIO = "" ;
 			AV11WEBSESSION = context.GetSession();
-			GXt_objcol_svchar1 = new GxSimpleCollection<string>();
 			context.Gx_err = 0;
 		}
 
@@ -105,7 +102,6 @@ namespace GeneXus.Programs
 		private IGxSession AV11WEBSESSION ;
 		private GxSimpleCollection<string> aP1_OrgCUseCod ;
 		private GxSimpleCollection<string> AV8OrgCUseCod ;
-		private GxSimpleCollection<string> GXt_objcol_svchar1 ;
 	}
 
 }

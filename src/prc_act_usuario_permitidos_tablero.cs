@@ -81,9 +81,7 @@ namespace GeneXus.Programs {
       void executePrivate( )
       {
          AV10TABL_USUARIO = AV11WEBSESSION.Get("SES_CODIGO_USUARIO");
-         GXt_objcol_svchar1 = AV8OrgCUseCod;
-         new prc_act_lista_mis_colaboradores(context ).execute(  AV10TABL_USUARIO, out  GXt_objcol_svchar1) ;
-         AV8OrgCUseCod = GXt_objcol_svchar1;
+         new prc_act_lista_mis_colaboradores(context ).execute(  AV10TABL_USUARIO, out  AV8OrgCUseCod) ;
          AV8OrgCUseCod.Add(AV10TABL_USUARIO, 0);
          pr_default.dynParam(0, new Object[]{ new Object[]{
                                               A81TABL_PERM_USUARIO ,
@@ -168,7 +166,6 @@ namespace GeneXus.Programs {
          AV10TABL_USUARIO = "";
          AV11WEBSESSION = context.GetSession();
          AV8OrgCUseCod = new GxSimpleCollection<string>();
-         GXt_objcol_svchar1 = new GxSimpleCollection<string>();
          scmdbuf = "";
          A81TABL_PERM_USUARIO = "";
          P00412_A81TABL_PERM_USUARIO = new string[] {""} ;
@@ -235,7 +232,6 @@ namespace GeneXus.Programs {
       private bool[] P00413_n574TABL_USUARIO_NOMBRE ;
       private GXBaseCollection<Sdtsdt_act_usuario> aP1_sdt_act_usuario ;
       private GxSimpleCollection<string> AV8OrgCUseCod ;
-      private GxSimpleCollection<string> GXt_objcol_svchar1 ;
       private GXBaseCollection<Sdtsdt_act_usuario> AV13sdt_act_usuario ;
       private Sdtsdt_act_usuario AV14sdt_act_usuario_item ;
    }
@@ -533,7 +529,7 @@ namespace GeneXus.Programs {
                   if ( (short)parms[0] == 0 )
                   {
                      sIdx = (short)(sIdx+1);
-                     stmt.SetParameter(sIdx, (long)parms[1]);
+                     stmt.SetParameter(sIdx, parms[1]);
                   }
                   return;
                case 1 :
@@ -541,7 +537,7 @@ namespace GeneXus.Programs {
                   if ( (short)parms[0] == 0 )
                   {
                      sIdx = (short)(sIdx+1);
-                     stmt.SetParameter(sIdx, (long)parms[1]);
+                     stmt.SetParameter(sIdx, parms[1]);
                   }
                   return;
          }

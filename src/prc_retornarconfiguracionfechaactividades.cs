@@ -109,7 +109,7 @@ namespace GeneXus.Programs
 						if ( StringUtil.StrCmp(AV12ConfVisAct, "A") == 0 )
 						{
 							AV15dia = (short)(DateTimeUtil.Year(AV14FechaFin));
-							AV11WEBSESSION.Set("SES_TARE_ACT_FECHA", "01/01/"+StringUtil.Trim( StringUtil.Str( (decimal)(AV15dia), 4, 0)));
+							AV11WEBSESSION.Set("SES_TARE_ACT_FECHA", "01/01/"+StringUtil.Trim( StringUtil.Str( AV15dia, 4, 0)));
 							AV11WEBSESSION.Set("SES_TARE_ACT_FECHA_HASTA", StringUtil.Trim( context.localUtil.DToC( AV14FechaFin, 2, "/")));
 						}
 						else
@@ -140,7 +140,7 @@ namespace GeneXus.Programs
 		public override void initialize( )
 		{
 			AV12ConfVisAct = "" ;
-			AV14FechaFin = (DateTime)(DateTime.MinValue);
+			AV14FechaFin = DateTime.MinValue;
 			scmdbuf = "" ;
 			P005T2_A42ConfSist = new string[] {""} ;
 			P005T2_A41UseCod = new string[] {""} ;
