@@ -7,17 +7,17 @@ using GeneXus.Utils;
 using MySqlConnector;
 using Xunit;
 
-// The jobs share one database: they run one after another.
+// The tests share one database: they run one after another.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Intranetu8.Tests
 {
-	public class JobsTests : IDisposable
+	public class ProcedureTests : IDisposable
 	{
 		// As the web application does: a context with its data stores, the logged-in user in the session.
 		private readonly GxContext context = new GxContext();
 
-		public JobsTests()
+		public ProcedureTests()
 		{
 			DataStoreUtil.LoadDataStores(context);
 			Sql("DELETE FROM [ACTCONF10]; DELETE FROM [ORGANIGRAMA]; DELETE FROM [TABLERO]; DELETE FROM [TABLEROPERMISO]; DELETE FROM [ACTIVIDAD]");
@@ -37,7 +37,7 @@ namespace Intranetu8.Tests
 		private static string Date(DateTime date) => date.ToString("dd/MM/yy", CultureInfo.InvariantCulture);
 
 		[Fact]
-		public void Job1_PageHeaderEncodesTextAndSkipsEmptyLinks()
+		public void PageHeaderEncodesTextAndSkipsEmptyLinks()
 		{
 			new prc_seg_gettitulo(context).execute("Tareas & pendientes", "<b>", "Actividades", "wbp_act.aspx?a=1&b=2", "Vacío", "", "", "", "", "", "", "", "", "", "", "", "Tablero", out string html);
 			Assert.Equal("<section class=\"content-header\">      <h1>Tareas &amp; pendientes        <small>&lt;b&gt;</small>      </h1>"
@@ -46,7 +46,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job2_WindowScriptBindsButtonAndWindow()
+		public void WindowScriptBindsButtonAndWindow()
 		{
 			new prc_act_script_ventana(context).execute("btnUsuarios", "divUsuarios", out string js);
 			Assert.StartsWith("<script>  var div = document.getElementById('divUsuarios');var but = document.getElementById('btnUsuarios');", js);
@@ -54,7 +54,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job3_DateFormatScriptComesFromTheMainProcedure()
+		public void DateFormatScriptComesFromTheMainProcedure()
 		{
 			new prc_get_formt_fecha(context).execute("FECHA_DESDE", out string script);
 			Assert.StartsWith("<script>  var input = document.getElementById('FECHA_DESDE');$(input).datepicker(", script);
@@ -66,7 +66,7 @@ namespace Intranetu8.Tests
 		[InlineData("S")]
 		[InlineData("M")]
 		[InlineData("A")]
-		public void Job4_PeriodStartsOnTheFirstDayOfTheWeekMonthOrYear(string confVisAct)
+		public void PeriodStartsOnTheFirstDayOfTheWeekMonthOrYear(string confVisAct)
 		{
 			Sql($"INSERT INTO [ACTCONF10] VALUES ('ACT', 'ana', '{confVisAct}'), ('ACT', 'otro', 'X'), ('RRHH', 'ana', 'M')");
 			LogIn("ana");
@@ -84,7 +84,7 @@ namespace Intranetu8.Tests
 		[Theory]
 		[InlineData("pedro")]
 		[InlineData("otro")]
-		public void Job4_NoPeriodForAUserWithoutRowOrWithAnotherValue(string user)
+		public void NoPeriodForAUserWithoutRowOrWithAnotherValue(string user)
 		{
 			Sql("INSERT INTO [ACTCONF10] VALUES ('ACT', 'ana', 'M'), ('ACT', 'otro', 'X')");
 			LogIn(user);
@@ -95,7 +95,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job5_CollaboratorsOfABossComeFromTheStoredProcedure()
+		public void CollaboratorsOfABossComeFromTheStoredProcedure()
 		{
 			Sql("INSERT INTO [ORGANIGRAMA] VALUES ('jefe', 'luis'), ('jefe', 'eva'), ('otro', 'max')");
 			new prc_act_lista_mis_colaboradores(context).execute("jefe", out GxSimpleCollection<string> codes);
@@ -104,7 +104,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job5_ABossWithoutCollaboratorsGetsAnEmptyList()
+		public void ABossWithoutCollaboratorsGetsAnEmptyList()
 		{
 			new prc_act_lista_mis_colaboradores(context).execute("nadie", out GxSimpleCollection<string> codes);
 			Assert.Equal(0, codes.Count);
@@ -112,7 +112,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job6_PermittedUsersAreTheCollaboratorsThenTheUser()
+		public void PermittedUsersAreTheCollaboratorsThenTheUser()
 		{
 			Sql("INSERT INTO [ORGANIGRAMA] VALUES ('jefe', 'luis')");
 			LogIn("jefe");
@@ -129,7 +129,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job7_PermissionsOfTheBoardForTheUserAndCollaboratorsThenTheOwner()
+		public void PermissionsOfTheBoardForTheUserAndCollaboratorsThenTheOwner()
 		{
 			Board();
 			new prc_act_usuario_permitidos_tablero(context).execute(7, out GXBaseCollection<Sdtsdt_act_usuario> users);
@@ -139,7 +139,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job7_AnOwnerOutsideTheListIsLeftOut()
+		public void AnOwnerOutsideTheListIsLeftOut()
 		{
 			Board();
 			Sql("UPDATE [TABLERO] SET [TABL_USUARIO] = 'extra' WHERE [TABL_ID] = 7");
@@ -150,7 +150,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job8_DataProviderCopiesThePermittedUsers()
+		public void DataProviderCopiesThePermittedUsers()
 		{
 			Board();
 			new prc_act_usuario_permitidos_tablero(context).execute(7, out GXBaseCollection<Sdtsdt_act_usuario> expected);
@@ -161,7 +161,7 @@ namespace Intranetu8.Tests
 		}
 
 		[Fact]
-		public void Job9_ElapsedTimesAreCommittedForOtherConnections()
+		public void ElapsedTimesAreCommittedForOtherConnections()
 		{
 			Sql("INSERT INTO [ACTIVIDAD] VALUES (1, '2026-12-01 08:00', '2026-12-01 09:30', NULL), (2, '2026-12-01 10:00', NULL, NULL)");
 			new prc_completardatos_actividades(context).execute();
